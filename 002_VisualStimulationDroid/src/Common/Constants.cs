@@ -1,0 +1,15 @@
+namespace VisualStimulation.Droid.Common
+{
+    public class Constants
+    {
+        public Constants()
+        {
+        }
+
+        public static class Application
+        {
+            public const string Icon = "@drawable/logo_white_red";
+            public const string Theme = "@style/Theme.Splash";
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using Xamarin.Forms;
+
+namespace VisualStimulation.UI.Controls
+{
+    public class IntegerSlider : Slider
+    {
+        /// <summary>
+        /// Registered as "CurrentStepValue" but exposed as StepValue; defaults to 1, snapping to
+        /// whole numbers.
+        /// </summary>
+        public static readonly BindableProperty CurrentStepValueProperty =
+            BindableProperty.Create("CurrentStepValue", typeof(double), typeof(IntegerSlider), 1.0, BindingMode.TwoWay);
+
+        public IntegerSlider()
+        {
+            ValueChanged += OnSliderValueChanged;
+        }
+
+        public double StepValue
+        {
+            get => (double)GetValue(CurrentStepValueProperty);
+            set => SetValue(CurrentStepValueProperty, value);
+        }
+
+        private void OnSliderValueChanged(object sender, ValueChangedEventArgs e)
+        {
+            // Snaps to the nearest multiple of StepValue, e.g. 7.4 with step 2 gives 8. A
+            // StepValue of zero yields NaN.
+            var newStep = Math.Round(e.NewValue / StepValue);
+            // Setting Value raises ValueChanged again; the second pass lands on the same multiple,
+            // so it stops.
+            Value = newStep * StepValue;
+        }
+    }
+}
