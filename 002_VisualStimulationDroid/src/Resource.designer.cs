@@ -9,6 +9,126 @@ namespace VisualStimulation.Droid {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
+		public partial class Drawable {
+			
+			// aapt resource value: 0x7f020000
+			public const int alviraart_logo = 2130837504;
+			
+			// aapt resource value: 0x7f020001
+			public const int braderex_face = 2130837505;
+			
+			// aapt resource value: 0x7f020002
+			public const int cat = 2130837506;
+			
+			// aapt resource value: 0x7f020003
+			public const int cat_rotated = 2130837507;
+			
+			// aapt resource value: 0x7f020004
+			public const int check_black_white = 2130837508;
+			
+			// aapt resource value: 0x7f020005
+			public const int check_black_white_rotated = 2130837509;
+			
+			// aapt resource value: 0x7f020006
+			public const int circle_black_white = 2130837510;
+			
+			// aapt resource value: 0x7f020007
+			public const int circle_black_white_rotated = 2130837511;
+			
+			// aapt resource value: 0x7f020008
+			public const int circle_fade = 2130837512;
+			
+			// aapt resource value: 0x7f020009
+			public const int circle_fade_rotated = 2130837513;
+			
+			// aapt resource value: 0x7f02000a
+			public const int dots_illusion = 2130837514;
+			
+			// aapt resource value: 0x7f02000b
+			public const int dots_illusion_2 = 2130837515;
+			
+			// aapt resource value: 0x7f02000c
+			public const int dots_illusion_2_rotated = 2130837516;
+			
+			// aapt resource value: 0x7f02000d
+			public const int dots_illusion_rotated = 2130837517;
+			
+			// aapt resource value: 0x7f02000e
+			public const int hamburger = 2130837518;
+			
+			// aapt resource value: 0x7f02000f
+			public const int loading_image_placeholder = 2130837519;
+			
+			// aapt resource value: 0x7f020010
+			public const int logo_white_red = 2130837520;
+			
+			// aapt resource value: 0x7f020011
+			public const int logo_white_red_no_margin = 2130837521;
+			
+			// aapt resource value: 0x7f020012
+			public const int plasma = 2130837522;
+			
+			// aapt resource value: 0x7f020013
+			public const int plasma_rotated = 2130837523;
+			
+			// aapt resource value: 0x7f020014
+			public const int screw = 2130837524;
+			
+			// aapt resource value: 0x7f020015
+			public const int screw_rotated = 2130837525;
+			
+			// aapt resource value: 0x7f020016
+			public const int square_black_white = 2130837526;
+			
+			// aapt resource value: 0x7f020017
+			public const int square_black_white_rotated = 2130837527;
+			
+			// aapt resource value: 0x7f020018
+			public const int tick = 2130837528;
+			
+			// aapt resource value: 0x7f020019
+			public const int waves = 2130837529;
+			
+			// aapt resource value: 0x7f02001a
+			public const int waves_rotated = 2130837530;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
+		public partial class String {
+			
+			// aapt resource value: 0x7f030000
+			public const int screensize = 2130903040;
+			
+			static String() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private String() {
+			}
+		}
+		
+		public partial class Style {
+			
+			// aapt resource value: 0x7f040000
+			public const int MainTheme = 2130968576;
+			
+			// aapt resource value: 0x7f040001
+			public const int Theme_Splash = 2130968577;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
+			}
+		}
+		
 		public partial class Styleable {
 			
 			public static int[] ActionBar = new int[] {

@@ -38,6 +38,7 @@ namespace VisualStimulation.Droid
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IVersionService>(() => new VersionService(ApplicationContext));
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IScreenResolutionService, ScreenResolutionService>();
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<ITranslateService, TranslateService>();
+            Mvx.IoCProvider.Resolve<IViewLookupInitialiser>().InitializeViewLookup();
         }
     }
 }

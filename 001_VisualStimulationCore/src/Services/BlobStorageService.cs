@@ -46,7 +46,7 @@ namespace VisualStimulation.Core.Services
         /// </summary>
         private CloudBlobClient BlobClient => this.blobClient ?? (this.blobClient = this.StorageAccount.CreateCloudBlobClient());
 
-        private CloudStorageAccount StorageAccount => this.storageAccount ?? (this.storageAccount = CloudStorageAccount.Parse("DefaultEndpointsProtocol=https;AccountName=<storage-account-name>;AccountKey=<storage-account-key>"));
+        private CloudStorageAccount StorageAccount => this.storageAccount ?? (this.storageAccount = CloudStorageAccount.Parse(Environment.GetEnvironmentVariable("AZURE_STORAGE_CONNECTION_STRING") ?? "DefaultEndpointsProtocol=https;AccountName=<storage-account-name>;AccountKey=<storage-account-key>"));
 
         /// <summary>
         /// Retieve the in app product images for current device, images are saved locally.

@@ -3,6 +3,7 @@ using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using VisualStimulation.Core.Services.Interfaces;
+using VisualStimulation.Core.ViewModels.Interfaces;
 
 namespace VisualStimulation.Core.ViewModels
 {
@@ -10,7 +11,7 @@ namespace VisualStimulation.Core.ViewModels
     /// Shared base that stores the navigation parameter and exposes a translated page name and a
     /// back command.
     /// </summary>
-    public class BaseViewModel<TParameters> : MvxViewModel<TParameters>
+    public class BaseViewModel<TParameters> : MvxViewModel<TParameters>, IBaseViewModel
         where TParameters : INavigationParameters
     {
         private ICommand goBackCommand;

@@ -86,7 +86,7 @@ namespace VisualStimulation.Core.ViewModels
         {
             await base.Initialize();
 
-            PageName = "GetMorePageName";
+            PageName = TranslateService.Translate("GetMorePageName");
             await LoadInAppProducts();
         }
 

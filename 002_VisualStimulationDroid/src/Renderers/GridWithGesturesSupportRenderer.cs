@@ -7,7 +7,9 @@ using Xamarin.Forms.Platform.Android;
 using VisualStimulation.Core.Common;
 using VisualStimulation.UI.Controls;
 using VisualStimulation.Droid.Utilities;
+using VisualStimulation.Droid.Renderers;
 
+[assembly: ExportRenderer(typeof(GridWithGesturesSupport), typeof(GridWithGesturesSupportRenderer))]
 namespace VisualStimulation.Droid.Renderers
 {
     public class GridWithGesturesSupportRenderer : ViewRenderer<GridWithGesturesSupport, Android.Views.View>
@@ -43,12 +45,13 @@ namespace VisualStimulation.Droid.Renderers
             {
                 Element?.OnSwipe(direction);
             };
-            // Only this detector receives the grid's touch events. A fling is turned into a
-            // Direction and passed to the element's OnSwipe.
+            // Both detectors receive the grid's touch events. A fling is turned into a Direction
+            // and passed to the element's OnSwipe; taps reach the tap listener above.
             var swipeGestureDetector = new SwipeGestureDetector(Context, swipeGestureListener);
-            this.Element.BindableTouchEvent += (sender, args) =>
+            this.Touch += (sender, args) =>
             {
                 swipeGestureDetector.OnTouchEvent(args.Event);
+                gestureDetector.OnTouchEvent(args.Event);
             };
         }
     }

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using Android.Content;
 using Android.Net;
-using Android.Widget;
 
 using VisualStimulation.Core.Services.Interfaces;
 

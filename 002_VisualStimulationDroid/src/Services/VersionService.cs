@@ -1,8 +1,6 @@
 using Android.Content;
 using Android.Runtime;
 
-using Java.Util;
-
 using VisualStimulation.Core.Services.Interfaces;
 
 namespace VisualStimulation.Droid.Services

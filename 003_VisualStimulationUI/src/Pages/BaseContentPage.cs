@@ -27,7 +27,7 @@ namespace VisualStimulation.UI.Pages
         #endregion
         #region Protected Properties
 
-        protected BaseViewModel<INavigationParameters> BaseViewModel => ViewModel as BaseViewModel<INavigationParameters>;
+        protected IBaseViewModel BaseViewModel => ViewModel as IBaseViewModel;
 
         #endregion
         #region Base Overrides
@@ -36,8 +36,7 @@ namespace VisualStimulation.UI.Pages
         {
             base.OnAppearing();
 
-            // The title stays null whenever the view model isn't a
-            // BaseViewModel<INavigationParameters>.
+            // The title stays null whenever the view model isn't an IBaseViewModel.
             Title = BaseViewModel?.PageName;
         }
 

@@ -16,6 +16,7 @@ namespace VisualStimulation.UI.Services
             // shown, since MvvmCross finds its page only through this table.
             IDictionary<Type, Type> viewModelsViews = new Dictionary<Type, Type>()
                                                           {
+                                                             { typeof(RootViewModel), typeof(RootPage)},
                                                              { typeof(MasterViewModel), typeof(MasterPage)},
                                                              { typeof(StimulationViewModel), typeof(StimulationPage)},
                                                              { typeof(AboutViewModel), typeof(AboutPage)},

@@ -1,0 +1,9 @@
+// Stand-in for FFImageLoading.Transformations CircleTransformation: marks an image to be drawn as a circle.
+using FFImageLoading.Work;
+
+namespace FFImageLoading.Transformations;
+
+public class CircleTransformation : ITransformation
+{
+    public string Key => "CircleTransformation";
+}
