@@ -124,6 +124,9 @@ namespace Xamarin.Forms.Platform.Android
         private static string Describe(Label label)
         {
             var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+
+            // Icon-font glyphs (the private use area) print as their code.
+            text = Regex.Replace(text ?? string.Empty, "[\uE000-\uF8FF]", m => $"\\u{(int)m.Value[0]:x4}");
             return $"\"{text}\""
                 + (label.TextColor == Color.Default ? string.Empty : " " + label.TextColor.ToHex())
                 + (label.Opacity < 1 ? $" (opacity {label.Opacity})" : string.Empty);

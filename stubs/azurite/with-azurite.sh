@@ -4,10 +4,15 @@
 #
 # Usage: stubs/azurite/with-azurite.sh COMMAND [ARGS...]
 #
-# Installs Azurite (npm ci, pinned in package-lock.json) on first use, starts it with its data
-# in a fresh temp folder, exports AZURE_STORAGE_CONNECTION_STRING=UseDevelopmentStorage=true
-# (which BlobStorageService reads), runs COMMAND, then stops Azurite, removes the temp folder
-# and exits with COMMAND's exit code. Works from any current directory.
+#        AZURITE_SEED=DIR stubs/azurite/with-azurite.sh COMMAND [ARGS...]
+#
+# Installs Azurite and @azure/storage-blob (npm ci, pinned in package-lock.json) on first use,
+# starts Azurite with its data in a fresh temp folder, exports
+# AZURE_STORAGE_CONNECTION_STRING=UseDevelopmentStorage=true (which BlobStorageService reads),
+# runs COMMAND, then stops Azurite, removes the temp folder and exits with COMMAND's exit code.
+# When AZURITE_SEED names a folder, `node seed.js "$AZURITE_SEED"` first uploads its files
+# (each top-level folder a container, the path below it the blob name); if seeding fails,
+# Azurite is stopped and COMMAND is not run. Works from any current directory.
 set -euo pipefail
 
 if [ "$#" -eq 0 ]; then
@@ -24,8 +29,8 @@ port_open() {
     (exec 3<>"/dev/tcp/$host/$port") 2>/dev/null
 }
 
-if [ ! -d "$here/node_modules/azurite" ]; then
-    echo "with-azurite: installing Azurite (npm ci in $here)" >&2
+if [ ! -d "$here/node_modules/azurite" ] || [ ! -d "$here/node_modules/@azure/storage-blob" ]; then
+    echo "with-azurite: installing Azurite and @azure/storage-blob (npm ci in $here)" >&2
     (cd "$here" && npm ci --no-audit --no-fund --loglevel=error) >&2
 fi
 
@@ -59,8 +64,11 @@ trap cleanup EXIT
 trap 'exit 130' INT
 trap 'exit 143' TERM
 
+# --skipApiVersionCheck: seed.js's @azure/storage-blob 12.34.0 sends API version 2026-10-06,
+# newer than the newest Azurite 3.37.0 accepts (2026-06-06); older clients are unaffected.
 node "$here/node_modules/azurite/dist/src/blob/main.js" \
-    --blobHost "$host" --blobPort "$port" --location "$tmp/data" --silent --disableTelemetry >"$log" 2>&1 &
+    --blobHost "$host" --blobPort "$port" --location "$tmp/data" --silent --disableTelemetry \
+    --skipApiVersionCheck >"$log" 2>&1 &
 azurite_pid=$!
 
 deadline=$((SECONDS + wait_seconds))
@@ -78,6 +86,14 @@ until port_open; do
 done
 
 export AZURE_STORAGE_CONNECTION_STRING="UseDevelopmentStorage=true"
+
+if [ -n "${AZURITE_SEED:-}" ]; then
+    echo "with-azurite: seeding blob storage from $AZURITE_SEED" >&2
+    if ! node "$here/seed.js" "$AZURITE_SEED" >&2; then
+        echo "with-azurite: seeding from $AZURITE_SEED failed" >&2
+        exit 1
+    fi
+fi
 
 rc=0
 "$@" || rc=$?

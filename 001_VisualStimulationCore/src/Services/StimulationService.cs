@@ -55,7 +55,9 @@ namespace VisualStimulation.Core.Services
             images.Clear();
             imagesDict.Clear();
 
-            var availableImages = initialImagesService.RetrieveImages();
+            // Copies: the view model turns its pictures' sources in place, and the built-in
+            // pictures are shared (InitialImageService keeps them).
+            var availableImages = initialImagesService.RetrieveImages().Select(i => i.Copy());
             foreach (var image in availableImages)
             {
                 images.Add(image);
