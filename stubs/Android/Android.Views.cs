@@ -180,30 +180,16 @@ namespace Android.Views
             }
         }
 
-        public class DoubleTapEventArgs : EventArgs
-        {
-            public DoubleTapEventArgs(bool handled, MotionEvent e)
-            {
-                Handled = handled;
-                Event = e;
-            }
-
-            public MotionEvent Event { get; }
-
-            public bool Handled { get; set; }
-        }
-
         public class SimpleOnGestureListener : IOnGestureListener, IOnDoubleTapListener
         {
-            public event EventHandler<DoubleTapEventArgs> DoubleTap;
+            public event EventHandler DoubleTap;
 
-            public event EventHandler<SingleTapConfirmedEventArgs> SingleTapConfirmed;
+            public event EventHandler SingleTapConfirmed;
 
             public virtual bool OnDoubleTap(MotionEvent e)
             {
-                var args = new DoubleTapEventArgs(DoubleTap != null, e);
-                DoubleTap?.Invoke(this, args);
-                return args.Handled;
+                DoubleTap?.Invoke(this, EventArgs.Empty);
+                return DoubleTap != null;
             }
 
             public virtual bool OnDown(MotionEvent e) => false;
@@ -212,25 +198,11 @@ namespace Android.Views
 
             public virtual bool OnSingleTapConfirmed(MotionEvent e)
             {
-                var args = new SingleTapConfirmedEventArgs(SingleTapConfirmed != null, e);
-                SingleTapConfirmed?.Invoke(this, args);
-                return args.Handled;
+                SingleTapConfirmed?.Invoke(this, EventArgs.Empty);
+                return SingleTapConfirmed != null;
             }
 
             public virtual bool OnSingleTapUp(MotionEvent e) => false;
-        }
-
-        public class SingleTapConfirmedEventArgs : EventArgs
-        {
-            public SingleTapConfirmedEventArgs(bool handled, MotionEvent e)
-            {
-                Handled = handled;
-                Event = e;
-            }
-
-            public MotionEvent Event { get; }
-
-            public bool Handled { get; set; }
         }
     }
 }
