@@ -1,3 +1,6 @@
+using VisualStimulation.Core.Models.Navigation;
+using VisualStimulation.Core.ViewModels;
+using Xamarin.Forms;
 using Xunit;
 
 namespace VisualStimulation.Tests
@@ -29,6 +32,13 @@ namespace VisualStimulation.Tests
                     app.Tap(text);
                     Assert.Equal("Launcher: open " + uri, app.Output.ToString().Substring(printed).Trim());
                 }
+
+                // Its back command closes it through the navigation service, which has no page
+                // under About to return to.
+                app.Device.Run(() => ((BaseViewModel<EmptyNavParameters>)((MasterDetailPage)Application.Current.MainPage)
+                    .Detail.Navigation.NavigationStack[0].BindingContext).GoBackCommand.Execute(null));
+                Assert.EndsWith("mvx: close AboutViewModel", app.Output.ToString().Trim());
+                Assert.Contains("title bar: ABOUT", app.Screen);
             }
         }
     }

@@ -45,9 +45,9 @@ namespace VisualStimulation.Core.Services
                 }
 
                 var filePath = Path.Combine(folderPath, fileName);
-                // The buffer size passed here equals the content length, so the write is done in a
-                // single pass.
-                using (var fileStream = System.IO.File.Create(filePath, fileContent.Length))
+                // The buffer size passed here equals the content length (at least 1, the smallest
+                // size allowed), so the write is done in a single pass.
+                using (var fileStream = System.IO.File.Create(filePath, Math.Max(1, fileContent.Length)))
                 {
                     await fileStream.WriteAsync(fileContent, 0, fileContent.Length);
                 }

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmCross.Commands;
+using MvvmCross.Navigation;
 using VisualStimulation.Core.Models;
 using VisualStimulation.Core.Models.Navigation;
 using VisualStimulation.Core.Services.Interfaces;
@@ -24,11 +25,8 @@ namespace VisualStimulation.Core.ViewModels
         private ICommand privacyPolicyTappedCommand;
         private ICommand renatasTranslationTappedCommand;
 
-        /// <summary>
-        /// This base constructor only sets PageName; NavigationService and TranslateService stay
-        /// null here, so GoBackCommand would fail on this screen.
-        /// </summary>
-        public AboutViewModel(IVersionService versionService, ILauncherService launcherService, ITranslateService translateService) : base("AboutPageName", translateService)
+        public AboutViewModel(IVersionService versionService, ILauncherService launcherService, IMvxNavigationService navigationService,
+            ITranslateService translateService) : base("AboutPageName", navigationService, translateService)
         {
             this.versionService = versionService;
             this.launcherService = launcherService;

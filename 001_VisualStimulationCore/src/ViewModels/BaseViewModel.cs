@@ -31,7 +31,8 @@ namespace VisualStimulation.Core.ViewModels
         /// Uppercases the translated name, e.g. "About" becomes "ABOUT"; a null translation leaves
         /// PageName null.
         /// </summary>
-        public BaseViewModel(string pageNameTextResource, ITranslateService translateService)
+        public BaseViewModel(string pageNameTextResource, IMvxNavigationService navigationService, ITranslateService translateService)
+            : this(navigationService, translateService)
         {
             PageName = translateService.Translate(pageNameTextResource)?.ToUpper();
         }

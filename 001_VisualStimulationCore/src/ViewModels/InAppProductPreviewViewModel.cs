@@ -52,13 +52,17 @@ namespace VisualStimulation.Core.ViewModels
 
             // Cleared before loading so repeated loads do not duplicate entries.
             Thumbnails.Clear();
-            (await blobStorageService.RetrieveInAppProductThumbnailUris(Parameter?.InAppProductId)).ForEach(t =>
+            try
             {
-                Thumbnails.Add(t);
-            });
-
-            // Hide is skipped if the retrieval throws, leaving the loading dialog on screen.
-            loadingDialog?.Hide();
+                (await blobStorageService.RetrieveInAppProductThumbnailUris(Parameter?.InAppProductId)).ForEach(t =>
+                {
+                    Thumbnails.Add(t);
+                });
+            }
+            finally
+            {
+                loadingDialog?.Hide();
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using MvvmCross.Navigation;
 using VisualStimulation.Core.Models.Navigation;
 using VisualStimulation.Core.Services.Interfaces;
 
@@ -7,7 +8,8 @@ namespace VisualStimulation.Core.ViewModels
     {
         readonly IPreferencesService preferencesService;
 
-        public SettingsViewModel(IPreferencesService preferencesService, ITranslateService translateService) : base("SettingsPageName", translateService)
+        public SettingsViewModel(IPreferencesService preferencesService, IMvxNavigationService navigationService, ITranslateService translateService)
+            : base("SettingsPageName", navigationService, translateService)
         {
             this.preferencesService = preferencesService;
         }
