@@ -49,12 +49,19 @@ namespace VisualStimulation.Tests
                     Move(200, 200, 202, 201);
                     Touch(MotionEventActions.Down, 200, 200, 100);
                     Touch(MotionEventActions.Up, 200, 200, 50);
+
+                    // Detached, then recycled for another grid: only that grid gets the next swipe, once.
+                    renderer.SetElement(null);
+                    var recycled = new GridWithGesturesSupport();
+                    recycled.Swipe += (sender, direction) => raised.Add("Recycled swipe " + direction);
+                    renderer.SetElement(recycled);
+                    Move(100, 200, 300, 200);
                 });
             }
 
             Assert.IsType<GridWithGesturesSupportRenderer>(renderer);
             Assert.Equal(
-                new[] { "Swipe Right", "Swipe Up", "Swipe Left", "Swipe Down", "SingleTapConfirmed", "DoubleTap" },
+                new[] { "Swipe Right", "Swipe Up", "Swipe Left", "Swipe Down", "SingleTapConfirmed", "DoubleTap", "Recycled swipe Right" },
                 raised);
         }
 

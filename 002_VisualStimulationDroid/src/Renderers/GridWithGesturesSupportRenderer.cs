@@ -1,3 +1,5 @@
+using System;
+
 using Android.Content;
 using Android.Views;
 
@@ -14,6 +16,8 @@ namespace VisualStimulation.Droid.Renderers
 {
     public class GridWithGesturesSupportRenderer : ViewRenderer<GridWithGesturesSupport, Android.Views.View>
     {
+        private EventHandler<TouchEventArgs> touchHandler;
+
         public GridWithGesturesSupportRenderer(Context context) : base(context)
         {
         }
@@ -25,8 +29,8 @@ namespace VisualStimulation.Droid.Renderers
         }
 
         /// <summary>
-        /// Builds fresh listeners and detectors on every element change. Handlers use Element?.
-        /// because the element may be gone when a gesture arrives.
+        /// Builds fresh listeners and detectors on every element change, in place of the previous
+        /// ones. Handlers use Element?. because the element may be gone when a gesture arrives.
         /// </summary>
         private void BindStimulationTouchEvents()
         {
@@ -48,11 +52,13 @@ namespace VisualStimulation.Droid.Renderers
             // Both detectors receive the grid's touch events. A fling is turned into a Direction
             // and passed to the element's OnSwipe; taps reach the tap listener above.
             var swipeGestureDetector = new SwipeGestureDetector(Context, swipeGestureListener);
-            this.Touch += (sender, args) =>
+            this.Touch -= touchHandler;
+            touchHandler = (sender, args) =>
             {
                 swipeGestureDetector.OnTouchEvent(args.Event);
                 gestureDetector.OnTouchEvent(args.Event);
             };
+            this.Touch += touchHandler;
         }
     }
 }
