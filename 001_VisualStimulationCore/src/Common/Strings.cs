@@ -10,10 +10,7 @@ namespace VisualStimulation.Core.Common
 
         public const string ErrorDialogTitle = nameof(ErrorDialogTitle);
 
-        /// <summary>
-        /// Written as a literal, but it has the same value as nameof would give.
-        /// </summary>
-        public const string InAppProductPreview = "InAppProductPreview";
+        public const string InAppProductPreview = nameof(InAppProductPreview);
 
         public const string InAppPurchaseDownloadSizeConfirmation = nameof(InAppPurchaseDownloadSizeConfirmation);
 

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using MvvmCross.Navigation;
+using VisualStimulation.Core.Common;
 using VisualStimulation.Core.Models.Navigation;
 using VisualStimulation.Core.Services.Interfaces;
 using Xamarin.Forms.Internals;
@@ -32,7 +33,7 @@ namespace VisualStimulation.Core.ViewModels
             await base.Initialize();
             // Replaces the page name with an untransformed translation, so unlike the other
             // constructor it is not uppercased.
-            PageName = TranslateService.Translate("InAppProductPreview");
+            PageName = TranslateService.Translate(Strings.InAppProductPreview);
 
             await LoadData();
         }
@@ -42,13 +43,13 @@ namespace VisualStimulation.Core.ViewModels
             // A null parameter or empty id shows an alert and leaves Thumbnails untouched.
             if (string.IsNullOrEmpty(Parameter?.InAppProductId))
             {
-                await userDialogs.AlertAsync(TranslateService.Translate("ProductIdNotSpecified"));
+                await userDialogs.AlertAsync(TranslateService.Translate(Strings.ProductIdNotSpecified));
                 return;
             }
 
 
             var loadingDialog =
-                userDialogs.Loading(TranslateService.Translate("RetrievingThumbnails"));
+                userDialogs.Loading(TranslateService.Translate(Strings.RetrievingThumbnails));
 
             // Cleared before loading so repeated loads do not duplicate entries.
             Thumbnails.Clear();

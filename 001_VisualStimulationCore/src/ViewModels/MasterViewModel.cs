@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
+using VisualStimulation.Core.Common;
 using VisualStimulation.Core.Models.Navigation;
 using VisualStimulation.Core.Services.Interfaces;
 using Xamarin.Forms.Internals;
@@ -25,7 +26,7 @@ namespace VisualStimulation.Core.ViewModels
             // Configure the Menu view
             this.MenuItems.Add(new MenuItem
             {
-                Title = TranslateService.Translate("StimulationPageName"),
+                Title = TranslateService.Translate(Strings.Navigation.StimulationPageName),
                 Icon = "\uf06e",
                 NavigateToAsync = NavigateToDetailsPage<StimulationViewModel>,
                 IsSelected = true
@@ -33,28 +34,28 @@ namespace VisualStimulation.Core.ViewModels
 
             this.MenuItems.Add(new MenuItem
             {
-                Title = TranslateService.Translate("SettingsPageName"),
+                Title = TranslateService.Translate(Strings.Navigation.SettingsPageName),
                 Icon = "\uf013",
                 NavigateToAsync = NavigateToDetailsPage<SettingsViewModel>
             });
 
             this.MenuItems.Add(new MenuItem
             {
-                Title = TranslateService.Translate("GetMorePageName"),
+                Title = TranslateService.Translate(Strings.Navigation.GetMorePageName),
                 Icon = "\uf217",
                 NavigateToAsync = NavigateToDetailsPage<InAppPurchasesViewModel>
             });
 
             this.MenuItems.Add(new MenuItem
             {
-                Title = TranslateService.Translate("RateAndReviewPageName"),
+                Title = TranslateService.Translate(Strings.Navigation.RateAndReviewPageName),
                 Icon = "\uf005",
                 NavigateToAsync = RateAndReview
             });
 
             this.MenuItems.Add(new MenuItem
             {
-                Title = TranslateService.Translate("AboutPageName"),
+                Title = TranslateService.Translate(Strings.Navigation.AboutPageName),
                 Icon = "\uf05a",
                 NavigateToAsync = NavigateToDetailsPage<AboutViewModel>
             });
