@@ -17,8 +17,7 @@ namespace VisualStimulation.Core.Common
         public const string FeedbackEmail = "feedback@dortevia.example";
 
         /// <summary>
-        /// The key values equal the constant names, so they match the string literals
-        /// StimulationService uses.
+        /// Preference keys; the two files keys follow a product id.
         /// </summary>
         public const string InAppProductsBought = nameof(InAppProductsBought);
 
@@ -41,7 +40,7 @@ namespace VisualStimulation.Core.Common
         public const string ResolutionGroupName = "VisualStimulationEffects";
 
         /// <summary>
-        /// Must match the "_rotated" literal used by ImageExtensions and StimulationService.
+        /// Marks the landscape variant of a picture, before its extension.
         /// </summary>
         public const string RotatedFileAffix = "_rotated";
 

@@ -1,3 +1,4 @@
+using VisualStimulation.Core.Common;
 using Xamarin.Forms;
 
 namespace VisualStimulation.Core.Extensions
@@ -40,14 +41,14 @@ namespace VisualStimulation.Core.Extensions
             {
                 // Already-rotated paths are returned unchanged, so calling this twice does not add
                 // the suffix twice.
-                if (imageSource.File.Contains("_rotated"))
+                if (imageSource.File.Contains(Constants.RotatedFileAffix))
                 {
                     return image;
                 }
 
                 // If the path has no dot, LastIndexOf gives -1 and Insert throws.
                 var lastDotIndex = imageSource.File.LastIndexOf('.');
-                image.Source = imageSource.File.Insert(lastDotIndex, "_rotated");
+                image.Source = imageSource.File.Insert(lastDotIndex, Constants.RotatedFileAffix);
             }
 
             return image;

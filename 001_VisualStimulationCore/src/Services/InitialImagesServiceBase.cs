@@ -24,7 +24,7 @@ namespace VisualStimulation.Core.Services
         {
             // On UWP the bundled images live under the "Assets/" folder, so the path is prefixed
             // there.
-            var isUWP = Device.RuntimePlatform == "UWP";
+            var isUWP = Device.RuntimePlatform == Device.UWP;
             var images = new List<Image>();
 
             foreach (var imageName in this.imageNames)

@@ -29,8 +29,7 @@ namespace VisualStimulation.Core.Services
             try
             {
                 var jsonValue = Preferences.Get(key, null);
-                var val = jsonValue.FromSafeJson<T>();
-                return val;
+                return jsonValue.FromSafeJson<T>();
             }
             catch (Exception ex)
             {

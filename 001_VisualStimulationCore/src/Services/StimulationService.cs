@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using VisualStimulation.Core.Common;
 using VisualStimulation.Core.Extensions;
 using VisualStimulation.Core.Models;
 using VisualStimulation.Core.Services.Interfaces;
@@ -37,17 +38,17 @@ namespace VisualStimulation.Core.Services
         }
 
         public bool IsShuffleOn =>
-            preferencesService.GetBoolean("IsShuffleOnSetting", false);
+            preferencesService.GetBoolean(Constants.IsShuffleOnSettingKey, false);
 
         public bool IsSlideShowOn =>
-            preferencesService.GetBoolean("IsSlideShowOnSetting", false);
+            preferencesService.GetBoolean(Constants.IsSlideShowOnSettingKey, false);
 
         /// <summary>
         /// The setting is stored in seconds; the default 5 gives 5000 ms, and a stored 30 gives
         /// 30000.
         /// </summary>
         public int SlideAppearanceInMilliseconds =>
-            preferencesService.GetInt("SlideTimeAppearanceSetting", 5) * 1000;
+            preferencesService.GetInt(Constants.SlideTimeAppearanceSettingKey, 5) * 1000;
 
         public List<Models.Image> RetrieveImages()
         {
@@ -86,13 +87,13 @@ namespace VisualStimulation.Core.Services
 
         /// <summary>
         /// Adds the saved image files of each bought product, reading them from preferences under
-        /// the product id followed by "InAppProductsFiles".
+        /// the product id followed by Constants.InAppProductsFiles.
         /// </summary>
         private void LoadInAppPurchaseProductImages()
         {
             try
             {
-                var productIds = preferencesService.Get<List<string>>("InAppProductsBought")
+                var productIds = preferencesService.Get<List<string>>(Constants.InAppProductsBought)
                     ?? new List<string>();
                 foreach (var productId in productIds)
                 {
@@ -100,14 +101,14 @@ namespace VisualStimulation.Core.Services
                     // still load.
                     try
                     {
-                        var files = preferencesService.Get<IEnumerable<Models.File>>(productId + "InAppProductsFiles")?.ToArray();
+                        var files = preferencesService.Get<IEnumerable<Models.File>>(productId + Constants.InAppProductsFiles)?.ToArray();
                         if (files != null && files.Any())
                         {
                             foreach (var file in files)
                             {
                                 // Rotated variants are left out of the list, and paths already
                                 // added are skipped.
-                                if (!file.Path.Contains("_rotated")
+                                if (!file.Path.Contains(Constants.RotatedFileAffix)
                                     && !imagesDict.ContainsKey(file.Path))
                                 {
                                     var image = new Models.Image

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
+using VisualStimulation.Core.Common;
 using VisualStimulation.Core.Models;
 using VisualStimulation.Core.Models.Navigation;
 using VisualStimulation.Core.Services.Interfaces;
@@ -26,7 +27,7 @@ namespace VisualStimulation.Core.ViewModels
         private ICommand renatasTranslationTappedCommand;
 
         public AboutViewModel(IVersionService versionService, ILauncherService launcherService, IMvxNavigationService navigationService,
-            ITranslateService translateService) : base("AboutPageName", navigationService, translateService)
+            ITranslateService translateService) : base(Strings.Navigation.AboutPageName, navigationService, translateService)
         {
             this.versionService = versionService;
             this.launcherService = launcherService;
@@ -73,16 +74,16 @@ namespace VisualStimulation.Core.ViewModels
             // resource name.
             BraderexsDetails = new DetailsItem
             {
-                Image = Device.RuntimePlatform != Device.UWP ? "braderex_face.png" : "Assets/braderex_face.png",
-                Title = "Braderex Brivavex",
+                Image = Device.RuntimePlatform != Device.UWP ? Constants.BraderexsImageUri : "Assets/" + Constants.BraderexsImageUri,
+                Title = Constants.BraderexsName,
                 Details = "feedback@dortevia.net"
             };
             // The Details URL shown here matches the one opened by AlicjasWebsiteTappedCommand;
             // keep both in step when changing either.
             AlviraArtDetails = new DetailsItem
             {
-                Image = "alviraart_logo.png",
-                Title = "Alvira Art",
+                Image = Constants.AlviraArtImageUri,
+                Title = Constants.AlviraArtName,
                 Details = "http://alviraart.com"
             };
         }

@@ -8,6 +8,7 @@ using Acr.UserDialogs;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using Plugin.InAppBilling.Abstractions;
+using VisualStimulation.Core.Common;
 using VisualStimulation.Core.Models;
 using VisualStimulation.Core.Models.InAppPurchase;
 using VisualStimulation.Core.Models.Navigation;
@@ -71,7 +72,7 @@ namespace VisualStimulation.Core.ViewModels
         public async Task DownloadImagesForProduct(InAppProduct inAppProduct)
         {
             IProgressDialog loadingDialog = userDialogs.Loading(
-                TranslateService.Translate("RetrievingProductImagesSize"),
+                TranslateService.Translate(Strings.RetrievingProductImagesSize),
                 null,
                 null,
                 true);
@@ -86,7 +87,7 @@ namespace VisualStimulation.Core.ViewModels
         {
             await base.Initialize();
 
-            PageName = TranslateService.Translate("GetMorePageName");
+            PageName = TranslateService.Translate(Strings.Navigation.GetMorePageName);
             await LoadInAppProducts();
         }
 
@@ -98,7 +99,7 @@ namespace VisualStimulation.Core.ViewModels
             if (IsRefreshing == false)
             {
                 loadingDialog = userDialogs.Loading(
-                    TranslateService.Translate("RetrievingInAppProducts"),
+                    TranslateService.Translate(Strings.RetrievingInAppProducts),
                     null,
                     null,
                     true);
@@ -108,8 +109,8 @@ namespace VisualStimulation.Core.ViewModels
             if (productIds == null || productIds.Any() == false)
             {
                 loadingDialog?.Hide();
-                await userDialogs.AlertAsync(TranslateService.Translate("UnableToRetrieveInAppPurchaseProducts"),
-                    TranslateService.Translate("ErrorDialogTitle"));
+                await userDialogs.AlertAsync(TranslateService.Translate(Strings.UnableToRetrieveInAppPurchaseProducts),
+                    TranslateService.Translate(Strings.ErrorDialogTitle));
                 return;
             }
 
@@ -148,7 +149,7 @@ namespace VisualStimulation.Core.ViewModels
                             EnsureProductIsOnTheBoughtProductsList(inAppProduct);
 
                             inAppProduct.IsBought = true;
-                            inAppProduct.IsDownloaded = preferencesService.GetBoolean($"{inAppProduct.ProductId}InAppProductsFilesAreFilesDownloaded", false);
+                            inAppProduct.IsDownloaded = preferencesService.GetBoolean($"{inAppProduct.ProductId}{Constants.InAppProductsFilesAreFilesDownloaded}", false);
                             inAppProduct.PurchaseState = purchase.State;
                         }
                     }
@@ -175,12 +176,12 @@ namespace VisualStimulation.Core.ViewModels
             if (string.IsNullOrWhiteSpace(inAppProduct.ProductId))
             {
                 await userDialogs.AlertAsync(
-                    TranslateService.Translate("UnableToPurchaseNoProductIdProvided"));
+                    TranslateService.Translate(Strings.UnableToPurchaseNoProductIdProvided));
                 return;
             }
 
             IProgressDialog loadingDialog = userDialogs.Loading(
-                TranslateService.Translate("ProcessingYourInAppPurchase"),
+                TranslateService.Translate(Strings.ProcessingYourInAppPurchase),
                 null,
                 null,
                 true);
@@ -214,7 +215,7 @@ namespace VisualStimulation.Core.ViewModels
                                 else
                                 {
                                     // Handle the scenario of an unexpected error returned from the platform
-                                    await userDialogs.AlertAsync(TranslateService.Translate("InAppPurchaseErrorCouldNotRetrievePurchaseId"));
+                                    await userDialogs.AlertAsync(TranslateService.Translate(Strings.InAppPurchaseErrorCouldNotRetrievePurchaseId));
                                 }
                             }
                         }
@@ -234,8 +235,8 @@ namespace VisualStimulation.Core.ViewModels
                                 if (hasError)
                                 {
                                     await userDialogs.AlertAsync(
-                                        TranslateService.Translate("InAppPurchaseErrorGeneric"),
-                                        TranslateService.Translate("UnableToPurchaseErrorGeneric"));
+                                        TranslateService.Translate(Strings.InAppPurchaseErrorGeneric),
+                                        TranslateService.Translate(Strings.UnableToPurchaseErrorGeneric));
                                 }
                             }
                             catch (Exception ex)
@@ -246,21 +247,21 @@ namespace VisualStimulation.Core.ViewModels
                     }
                     else
                     {
-                        await userDialogs.AlertAsync(TranslateService.Translate("AlreadyPurchasedThisProduct"));
+                        await userDialogs.AlertAsync(TranslateService.Translate(Strings.ErrorMessages.InAppPurchase.AlreadyPurchasedThisProduct));
                     }
                 }
                 else
                 {
                     if (await TryHandlingPurchaseFailure(purchasesRes.FailureReason) == false)
                     {
-                        await userDialogs.AlertAsync(TranslateService.Translate("UnableToRetrievePurchasesStatus"));
+                        await userDialogs.AlertAsync(TranslateService.Translate(Strings.UnableToRetrievePurchasesStatus));
                     }
                 }
             }
             catch (Exception ex)
             {
                 await userDialogs.AlertAsync(
-                    string.Format(TranslateService.Translate("InAppPurchaseErrorFatalFailure"), ex.Message));
+                    string.Format(TranslateService.Translate(Strings.InAppPurchaseErrorFatalFailure), ex.Message));
                 diagnosticsService.TrackError(ex);
             }
             finally
@@ -288,27 +289,25 @@ namespace VisualStimulation.Core.ViewModels
                 return true;
             }
 
-            var confirmation = await userDialogs.ConfirmAsync(new ConfirmConfig
+            return await userDialogs.ConfirmAsync(new ConfirmConfig
             {
-                Message = string.Format(TranslateService.Translate("InAppPurchaseDownloadSizeConfirmation"), product?.Name, sizeInMb),
-                Title = TranslateService.Translate("ConfirmationDialogTitle"),
+                Message = string.Format(TranslateService.Translate(Strings.InAppPurchaseDownloadSizeConfirmation), product?.Name, sizeInMb),
+                Title = TranslateService.Translate(Strings.ConfirmationDialogTitle),
             });
-
-            return confirmation;
         }
 
         void EnsureProductIsOnTheBoughtProductsList(InAppProduct inAppProduct)
         {
             try
             {
-                var bought = preferencesService.Get<List<string>>("InAppProductsBought") ?? new List<string>();
+                var bought = preferencesService.Get<List<string>>(Constants.InAppProductsBought) ?? new List<string>();
                 bool isOnTheList = bought.Any(i => string.Equals(i, inAppProduct.ProductId, StringComparison.CurrentCultureIgnoreCase));
                 if (isOnTheList == false)
                 {
                     bought.Add(inAppProduct.ProductId);
                 }
 
-                preferencesService.Set("InAppProductsBought", bought);
+                preferencesService.Set(Constants.InAppProductsBought, bought);
             }
             catch (Exception ex)
             {
@@ -336,10 +335,10 @@ namespace VisualStimulation.Core.ViewModels
 
                 if (inAppProductFiles?.Any() is true)
                 {
-                    preferencesService.Set($"{inAppProduct.ProductId}InAppProductsFiles", inAppProductFiles);
+                    preferencesService.Set($"{inAppProduct.ProductId}{Constants.InAppProductsFiles}", inAppProductFiles);
                 }
 
-                preferencesService.SetBoolean($"{inAppProduct.ProductId}InAppProductsFilesAreFilesDownloaded", inAppProductFilesDownloaded);
+                preferencesService.SetBoolean($"{inAppProduct.ProductId}{Constants.InAppProductsFilesAreFilesDownloaded}", inAppProductFilesDownloaded);
             }
             catch (Exception ex)
             {
@@ -353,23 +352,23 @@ namespace VisualStimulation.Core.ViewModels
             {
                 return;
             }
-            string message = TranslateService.Translate("InAppPurchaseErrorGeneric");
+            string message = TranslateService.Translate(Strings.InAppPurchaseErrorGeneric);
             switch (purchase.State)
             {
                 case PurchaseState.Canceled:
-                    message = TranslateService.Translate("InAppPurchaseErrorUserCanceled");
+                    message = TranslateService.Translate(Strings.InAppPurchaseErrorUserCanceled);
                     break;
                 case PurchaseState.Refunded:
-                    message = TranslateService.Translate("InAppPurchaseErrorRefund");
+                    message = TranslateService.Translate(Strings.InAppPurchaseErrorRefund);
                     break;
                 case PurchaseState.Purchasing:
-                    message = TranslateService.Translate("InAppPurchaseErrorProcessing");
+                    message = TranslateService.Translate(Strings.InAppPurchaseErrorProcessing);
                     break;
                 case PurchaseState.Failed:
-                    message = TranslateService.Translate("InAppPurchaseErrorFailed");
+                    message = TranslateService.Translate(Strings.InAppPurchaseErrorFailed);
                     break;
                 case PurchaseState.Deferred:
-                    message = TranslateService.Translate("InAppPurchaseErrorDeferred");
+                    message = TranslateService.Translate(Strings.InAppPurchaseErrorDeferred);
                     break;
                 case PurchaseState.FreeTrial:
                 case PurchaseState.PaymentPending:
@@ -402,7 +401,7 @@ namespace VisualStimulation.Core.ViewModels
 
                 if (shouldProceedWithRetrieval)
                 {
-                    loadingDialog.Title = TranslateService.Translate("RetrievingProductImages");
+                    loadingDialog.Title = TranslateService.Translate(Strings.RetrievingProductImages);
                     IFile[] inAppProductFiles =
                         (await blobStorageService.RetrieveAndSaveInAppPurchaseProductImages(inAppProduct.ProductId))
                         ?.ToArray();
@@ -414,11 +413,11 @@ namespace VisualStimulation.Core.ViewModels
                         res = true;
 
                         await userDialogs.AlertAsync(
-                            string.Format(TranslateService.Translate("InApPurchaseDownloadSucceeded"), inAppProduct.Name));
+                            string.Format(TranslateService.Translate(Strings.InApPurchaseDownloadSucceeded), inAppProduct.Name));
                     }
                     else
                     {
-                        await userDialogs.AlertAsync(TranslateService.Translate("InAppPurchaseErrorImagesRetrievalFailure"));
+                        await userDialogs.AlertAsync(TranslateService.Translate(Strings.InAppPurchaseErrorImagesRetrievalFailure));
                     }
                 }
                 else
@@ -426,7 +425,7 @@ namespace VisualStimulation.Core.ViewModels
                     SaveDataRelatedToInAppPurchase(inAppProduct, false);
 
                     await userDialogs.AlertAsync(
-                        string.Format(TranslateService.Translate("InApPurchaseDownloadPostponed"), inAppProduct.Name));
+                        string.Format(TranslateService.Translate(Strings.InApPurchaseDownloadPostponed), inAppProduct.Name));
                 }
             }
             catch (Exception ex)

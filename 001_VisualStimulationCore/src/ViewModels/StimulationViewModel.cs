@@ -6,6 +6,7 @@ namespace VisualStimulation.Core.ViewModels
     using System.Collections.ObjectModel;
     using System.Reactive.Disposables;
     using System.Threading.Tasks;
+    using VisualStimulation.Core.Common;
     using VisualStimulation.Core.Models;
     using VisualStimulation.Core.Models.Navigation;
     using VisualStimulation.Core.Services;
@@ -102,7 +103,7 @@ namespace VisualStimulation.Core.ViewModels
 
                 if (displayOrientation == DisplayOrientation.Landscape)
                 {
-                    if (fileImageSource.File.Contains("_rotated"))
+                    if (fileImageSource.File.Contains(Constants.RotatedFileAffix))
                     {
                         return;
                     }
@@ -110,18 +111,18 @@ namespace VisualStimulation.Core.ViewModels
                     // The suffix goes before the last dot so the extension stays last. A name
                     // without a dot gives -1 here, and Insert throws.
                     var insertIndex = fileImageSource.File.LastIndexOf('.');
-                    imageSource = fileImageSource.File.Insert(insertIndex, "_rotated");
+                    imageSource = fileImageSource.File.Insert(insertIndex, Constants.RotatedFileAffix);
                 }
                 else
                 {
-                    if (!fileImageSource.File.Contains("_rotated"))
+                    if (!fileImageSource.File.Contains(Constants.RotatedFileAffix))
                     {
                         return;
                     }
 
                     // Every "_rotated" occurrence is removed, not only the suffix before the
                     // extension.
-                    imageSource = fileImageSource.File.Replace("_rotated", string.Empty);
+                    imageSource = fileImageSource.File.Replace(Constants.RotatedFileAffix, string.Empty);
                 }
 
                 if (imageSource == null)
@@ -154,7 +155,7 @@ namespace VisualStimulation.Core.ViewModels
 
             // The handlers attach only while the view is visible and are removed in
             // ViewDisappearing so the view model is not kept alive by the services.
-            this.orientationService.DisplayOrientationChanged += this.HandlerDisplayOrientationChanged;
+            this.orientationService.DisplayOrientationChanged += this.HandleDisplayOrientationChanged;
             // The drawer observable is a BehaviorSubject, so subscribing delivers the current
             // drawer state at once.
             this.isDrawerPresentedSubscription = this.drawerService.IsPresented.Subscribe(this.HandleIsDrawerPresentedChanged);
@@ -162,7 +163,7 @@ namespace VisualStimulation.Core.ViewModels
 
         public override void ViewDisappearing()
         {
-            this.orientationService.DisplayOrientationChanged -= this.HandlerDisplayOrientationChanged;
+            this.orientationService.DisplayOrientationChanged -= this.HandleDisplayOrientationChanged;
             this.isDrawerPresentedSubscription?.Dispose();
 
             base.ViewDisappearing();
@@ -177,7 +178,7 @@ namespace VisualStimulation.Core.ViewModels
             this.RaisePropertyChanged(nameof(this.IsSlideShowOnTest));
         }
 
-        private void HandlerDisplayOrientationChanged(object sender, DisplayOrientation e)
+        private void HandleDisplayOrientationChanged(object sender, DisplayOrientation e)
         {
             this.HandleOrientationChanged(e);
         }
