@@ -10,6 +10,7 @@ using MvvmCross.Forms.Platforms.Android.Views;
 using PanCardView.Droid;
 using Plugin.CurrentActivity;
 using VisualStimulation.Core;
+using VisualStimulation.Droid.Common;
 using VisualStimulation.UI;
 
 namespace VisualStimulation.Droid
@@ -18,8 +19,8 @@ namespace VisualStimulation.Droid
     /// Rotation and screen size changes do not recreate the activity.
     /// </summary>
     [Activity(Label = "Visual Stimulation",
-        Icon = "@drawable/logo_white_red",
-        Theme = "@style/Theme.Splash",
+        Icon = Constants.Application.Icon,
+        Theme = Constants.Application.Theme,
         MainLauncher = true,
         ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
     public class MainActivity : MvxFormsAppCompatActivity<Setup, MvvmCrossApp, App>

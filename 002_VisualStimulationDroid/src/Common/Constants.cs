@@ -2,10 +2,6 @@ namespace VisualStimulation.Droid.Common
 {
     public class Constants
     {
-        public Constants()
-        {
-        }
-
         public static class Application
         {
             public const string Icon = "@drawable/logo_white_red";
