@@ -10,17 +10,16 @@ namespace VisualStimulation.UI.Resources
         /// ColorsResources; otherwise this is null and the lookups below throw.
         /// </summary>
         public static ResourceDictionary ColorResourcesDictionary { get; } =
-            System.Linq.Enumerable.FirstOrDefault<ColorsResources>((System.Collections.Generic.IEnumerable<ColorsResources>)System.Linq.Enumerable.OfType<ColorsResources>((System.Collections.IEnumerable)Application.Current.Resources.MergedDictionaries));
+            Application.Current.Resources.MergedDictionaries.OfType<ColorsResources>().FirstOrDefault();
 
         public static class Colors
         {
             /// <summary>
-            /// The key must match ResourceNames.GreyColor. The "as" yields null if the entry isn't
-            /// OnPlatform&lt;Color&gt;.
+            /// The "as" yields null if the entry isn't OnPlatform&lt;Color&gt;.
             /// </summary>
-            public static OnPlatform<Color> TobBarBackgroundColor { get; } = ResourceDictionaries.ColorResourcesDictionary["Grey"] as OnPlatform<Color>;
+            public static OnPlatform<Color> TopBarBackgroundColor { get; } = ColorResourcesDictionary[ResourceNames.GreyColor] as OnPlatform<Color>;
 
-            public static Color TobBarTextColor { get; } = (Color)ResourceDictionaries.ColorResourcesDictionary["White"];
+            public static Color TopBarTextColor { get; } = (Color)ColorResourcesDictionary[ResourceNames.WhiteColor];
         }
 
         public static class ResourceNames
