@@ -1,4 +1,3 @@
-using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XamEffects;
@@ -14,7 +13,7 @@ namespace VisualStimulation.UI.Controls
 
 			// On UWP a plain tap recognizer also runs TapCommand; other platforms rely only on the
 			// XamEffects Commands.Tap set in XAML.
-			if (Device.RuntimePlatform == "UWP")
+			if (Device.RuntimePlatform == Device.UWP)
             {
                 var gestureRecognizer = new TapGestureRecognizer();
                 // OneTime binds against the BindingContext present at that moment, so a later

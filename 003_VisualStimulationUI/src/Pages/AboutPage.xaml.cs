@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Microsoft.AppCenter.Analytics;
 using MvvmCross.Forms.Presenters.Attributes;
+using VisualStimulation.Core.Common;
 using VisualStimulation.Core.ViewModels;
 using VisualStimulation.UI.Controls;
 using VisualStimulation.UI.MarkupExtensions;
@@ -28,7 +29,7 @@ namespace VisualStimulation.UI.Pages
 
             // Only UWP gets these recognizers in code, so on other platforms the containers
             // respond to taps only through whatever the XAML declares.
-            if (Device.RuntimePlatform == "UWP")
+            if (Device.RuntimePlatform == Device.UWP)
             {
                 var TapGestureRecognizerTalnonorWebsite = new TapGestureRecognizer();
                 // The path is resolved against the inherited BindingContext, so the view model
@@ -99,7 +100,7 @@ namespace VisualStimulation.UI.Pages
                     AlicjasWebsiteContainer,
                     CreateSeparator(),
                     CreateTitleLabel("Translations", "StandardMarginLeftRightAndTop"),
-                    CreateTranslationItem("PolishLanguage", "Braderex Brivavex", "FeedbackEmailTappedCommand"),
+                    CreateTranslationItem("PolishLanguage", Constants.BraderexsName, "FeedbackEmailTappedCommand"),
                     CreateTranslationItem("PortugueseLanguage", "Dorlerio Evtedex Mivovel", "RenatasTranslationTappedCommand"),
                     CreateSeparator(),
                     CreateTitleLabel("Version", "StandardMarginLeftRightAndTop"),

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MvvmCross;
+using VisualStimulation.Core.Common;
 using VisualStimulation.Core.Services.Interfaces;
 using VisualStimulation.Core.ViewModels;
 using MvvmCross.Forms.Presenters.Attributes;
@@ -9,7 +10,7 @@ using MvvmCross.Forms.Presenters.Attributes;
 namespace VisualStimulation.UI.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [MvxMasterDetailPagePresentation(MasterDetailPosition.Master, WrapInNavigationPage = false, NoHistory = true, Icon = "hamburger.png")]
+    [MvxMasterDetailPagePresentation(MasterDetailPosition.Master, WrapInNavigationPage = false, NoHistory = true, Icon = Constants.Resources.Images.HamburgerMenuIcon)]
     public partial class MasterPage : BaseContentPage
     {
         private readonly IDrawerService drawerService = Mvx.IoCProvider.Resolve<IDrawerService>();
@@ -35,10 +36,10 @@ namespace VisualStimulation.UI.Pages
                 // The null-conditional makes a missing service skip the auto-open; "true" as
                 // default means the drawer opens on the very first launch, then the flag is
                 // cleared so it never opens by itself again.
-                if (preferenceService?.GetBoolean("FirstTimeAppLaunch", true) == true)
+                if (preferenceService?.GetBoolean(Constants.PreferencesKeys.FirstTimeAppLaunch, true) == true)
                 {
                     masterPage.IsPresented = true;
-                    preferenceService.SetBoolean("FirstTimeAppLaunch", false);
+                    preferenceService.SetBoolean(Constants.PreferencesKeys.FirstTimeAppLaunch, false);
                 }
             }
         }

@@ -9,7 +9,7 @@ using FFImageLoading.Forms;
 namespace VisualStimulation.UI.Pages
 {
   [XamlCompilation(XamlCompilationOptions.Compile)]
-  [MvxMasterDetailPagePresentation(MasterDetailPosition.Detail, Position = MasterDetailPosition.Detail, NoHistory = true)]
+  [MvxMasterDetailPagePresentation(MasterDetailPosition.Detail, NoHistory = true)]
   public partial class StimulationPage : BaseContentPage
   {
     /// <summary>
