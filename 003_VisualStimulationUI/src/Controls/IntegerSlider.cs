@@ -6,11 +6,10 @@ namespace VisualStimulation.UI.Controls
     public class IntegerSlider : Slider
     {
         /// <summary>
-        /// Registered as "CurrentStepValue" but exposed as StepValue; defaults to 1, snapping to
-        /// whole numbers.
+        /// Defaults to 1, snapping to whole numbers.
         /// </summary>
-        public static readonly BindableProperty CurrentStepValueProperty =
-            BindableProperty.Create("CurrentStepValue", typeof(double), typeof(IntegerSlider), 1.0, BindingMode.TwoWay);
+        public static readonly BindableProperty StepValueProperty =
+            BindableProperty.Create(nameof(StepValue), typeof(double), typeof(IntegerSlider), 1.0, BindingMode.TwoWay);
 
         public IntegerSlider()
         {
@@ -19,8 +18,8 @@ namespace VisualStimulation.UI.Controls
 
         public double StepValue
         {
-            get => (double)GetValue(CurrentStepValueProperty);
-            set => SetValue(CurrentStepValueProperty, value);
+            get => (double)GetValue(StepValueProperty);
+            set => SetValue(StepValueProperty, value);
         }
 
         private void OnSliderValueChanged(object sender, ValueChangedEventArgs e)
